@@ -90,9 +90,7 @@ namespace IXVEVO.ConnectManager.CSI.Tests
         [Fact]
         public void FirstItemOfTheTypeWins()
         {
-            Add(DeviceConnectionType.Network, "Net");
-            Add(DeviceConnectionType.USB, "Usb");
-            Add(DeviceConnectionType.Wireless, "Wifi");
+            AddAllThree();
             Add(DeviceConnectionType.Network, "Usb");
             Add(DeviceConnectionType.USB, "Wifi");
             Add(DeviceConnectionType.Wireless, "Net");
