@@ -111,7 +111,7 @@ namespace IXVEVO.ConnectManager.CSI.Tests
             Assert.Equal("Unable to Resolve Connection Engine.",
                 Assert.Throws<ApplicationException>(() => m_provider.ResolveWirelessConnectEngine()).Message);
             Assert.Equal(6, m_errors.Count);
-            for (int i = 0; i < 6; i += 2)
+            for (int i = 0; i < m_errors.Count; i += 2)
             {
                 Assert.Equal("CSIInstaller: Exception caught:  The given key 'Missing' was not present in the dictionary.", m_errors[i]);
                 Assert.Equal("CSIInstaller: Verify connection classes in the InstallerConfig.xml file.", m_errors[i + 1]);
